@@ -1,0 +1,181 @@
+using System;
+using System.Collections.Generic;
+using Torrinia.DAO;
+using Torrinia.DataBase.DTO;
+using System.Data;
+using Torrinia.DTO;
+using System.Text;
+using Torrinia.Utilitarios;
+
+namespace Torrinia.BLL
+{
+    public class RelatorioBLL
+    {
+        RelatorioDAO relatorioDAO;
+
+        public string RetornarRelatorioReembolso(ConfiguracaoDTO configuracaoDTO) {
+            double total = 0.0;
+            List<ParamDTO> listParams = new List<ParamDTO>();
+            
+            listParams.Add(new ParamDTO() { NomeParametro = "@DataInicial", ValorParametro = configuracaoDTO.Relatorio.DataInicial.ToString("yyyy-MM-dd") + " 00:00:00" });
+            listParams.Add(new ParamDTO() { NomeParametro = "@DataFinal", ValorParametro = configuracaoDTO.Relatorio.DataFinal.ToString("yyyy-MM-dd") + " 23:59:59"});
+
+            if (configuracaoDTO.Relatorio.CodEmpr != 0) {
+                listParams.Add(new ParamDTO() { NomeParametro = "@CodEmpr", ValorParametro = configuracaoDTO.Relatorio.CodEmpr });
+            }
+
+            if (configuracaoDTO.Relatorio.Funcionario.CodFunc != 0) {
+                listParams.Add(new ParamDTO() { NomeParametro = "@CodFunc", ValorParametro = configuracaoDTO.Relatorio.Funcionario.CodFunc });
+            }
+
+            relatorioDAO = new RelatorioDAO();
+            DataTable dtResultado = relatorioDAO.RetornarReembolsos(listParams, configuracaoDTO);
+            if (dtResultado.Rows.Count > 0) {
+                StringBuilder mensagemErro = new StringBuilder();
+                mensagemErro.Append("<table class=\"table table-striped table-hover\">");
+                mensagemErro.Append("<thead>");
+                mensagemErro.Append("<th>Nome do Funcionário</th>");
+                mensagemErro.Append("<th>Data de Lançamento</th>");
+                mensagemErro.Append("<th>Despesa</th>");
+                mensagemErro.Append("<th>Status</th>"); 
+                mensagemErro.Append("<th>Valor</th>");
+                mensagemErro.Append("</thead>");
+                mensagemErro.Append("<tbody>");
+
+                foreach (DataRow dr in dtResultado.Rows)
+                {
+                    mensagemErro.Append("<tr>");
+                    mensagemErro.Append("<td>" + System.Web.HttpUtility.HtmlEncode(dr["CodFunc"].ToString()) + "-" + System.Web.HttpUtility.HtmlEncode(dr["NomeFunc"].ToString()) + "</td>");
+                    mensagemErro.Append("<td>" + Convert.ToDateTime(dr["DtHrCadReembolsoDespesa"].ToString()).ToString("dd/MM/yyyy"));
+                    mensagemErro.Append("<td>" + System.Web.HttpUtility.HtmlEncode(dr["NomeDespesa"].ToString()) + "</td>");
+                    mensagemErro.Append("<td>" + ((dr["FlagAutorizado"].ToString().Equals("0")) ? "Não Autorizado" : "Autorizado") + "</td>");
+                    mensagemErro.Append("<td>" + Convert.ToDouble(dr["ValorDespesa"].ToString()).ToString("c"));
+                    mensagemErro.Append("</tr>");
+                    total += !dr["ValorDespesa"].Equals(DBNull.Value) ? Convert.ToDouble(dr["ValorDespesa"]) : 0;
+                }
+
+                mensagemErro.Append("<tr><td style=\"text-align: right\" colspan=\"4\"><strong>Total</strong></td><td>" + total.ToString("c") + "</td></tr>");
+                mensagemErro.Append("</tbody>");
+                mensagemErro.Append("</table>");
+
+                return mensagemErro.ToString();
+            }
+            else
+            {
+                configuracaoDTO.Erro = "Não há dados para essa consulta.";
+                return "";
+            }
+        }
+
+        public string RetornarRelatorioTarefas(ConfiguracaoDTO configuracaoDTO)
+        {
+            List<ParamDTO> listParams = new List<ParamDTO>();
+            
+            listParams.Add(new ParamDTO(){NomeParametro = "@DataInicial", ValorParametro = configuracaoDTO.Relatorio.DataInicial.ToString("yyyy-MM-dd") + " 00:00:00" });
+            listParams.Add(new ParamDTO() { NomeParametro = "@DataFinal", ValorParametro = configuracaoDTO.Relatorio.DataFinal.ToString("yyyy-MM-dd") + " 23:59:59" });
+
+            if (configuracaoDTO.Relatorio.CodEmpr != 0) {
+                listParams.Add(new ParamDTO() { NomeParametro = "@CodEmpr", ValorParametro = configuracaoDTO.Relatorio.CodEmpr });
+            }
+
+            if (configuracaoDTO.Relatorio.Funcionario.CodFunc != 0) {
+                listParams.Add(new ParamDTO() { NomeParametro = "@CodFunc", ValorParametro = configuracaoDTO.Relatorio.Funcionario.CodFunc });
+            }
+
+            if (configuracaoDTO.Relatorio.Cliente.CodCli != 0) {
+                listParams.Add(new ParamDTO() { NomeParametro = "@CodCli", ValorParametro = configuracaoDTO.Relatorio.Cliente.CodCli });
+            }
+
+            if(configuracaoDTO.Relatorio.Tarefa.FlagFinalizadaTarefa != -1){
+                listParams.Add(new ParamDTO(){NomeParametro = "@FlagFinalizadaTarefa", ValorParametro = configuracaoDTO.Relatorio.Tarefa.FlagFinalizadaTarefa});
+            }
+
+            relatorioDAO = new RelatorioDAO();
+            DataTable dtResultado = relatorioDAO.RetornarTarefas(listParams, configuracaoDTO);
+            if (dtResultado.Rows.Count > 0)
+            {
+                StringBuilder mensagemErro = new StringBuilder();
+                mensagemErro.Append("<table class=\"table table-striped table-hover\">");
+                mensagemErro.Append("<thead>");
+                mensagemErro.Append("<th>Tarefa</th>");
+                mensagemErro.Append("<th>Descrição</th>");
+                mensagemErro.Append("<th>Status</th>");
+                mensagemErro.Append("<th>Funcionário</th>");
+                mensagemErro.Append("<th>Data de Lançamento</th>");
+                mensagemErro.Append("<th>Cliente</th>");
+                mensagemErro.Append("<th>Data/Hora Check-In</th>");
+                mensagemErro.Append("<th>Data/Hora Check-Out</th>");                
+                mensagemErro.Append("<th>Duração</th>");
+                mensagemErro.Append("<th>Distância (Metros)</th>");
+                mensagemErro.Append("</thead>");
+                mensagemErro.Append("<tbody>");
+
+                foreach (DataRow dr in dtResultado.Rows)
+                {
+                    mensagemErro.Append("<tr>");
+                    if (System.Web.HttpContext.Current.Request.ServerVariables["REMOTE_ADDR"].ToString().Equals("::1"))
+                    {
+                        mensagemErro.Append("<td><a href=\"../Tarefa_Action.aspx?id=" + dr["CodTarefa"].ToString() + "\" target=\"_blank\">" + dr["CodTarefa"].ToString().PadLeft(6, '0') + "</a></td>");
+                    }
+                    else
+                    {
+                        mensagemErro.Append("<td><a href=\"/Torrinia/Tarefa_Action.aspx?id=" + dr["CodTarefa"].ToString() + "\" target=\"_blank\">" + dr["CodTarefa"].ToString().PadLeft(6, '0') + "</a></td>");
+                    }
+                    mensagemErro.Append("<td>" + System.Web.HttpUtility.HtmlEncode(dr["DescricaoTarefa"].ToString()) + "</td>");
+                    mensagemErro.Append("<td>" + RetornarNomeStatusTarefa(dr["FlagFinalizadaTarefa"].ToString()) + "</td>");
+                    mensagemErro.Append("<td>" + System.Web.HttpUtility.HtmlEncode(dr["NomeFunc"].ToString()) + "</td>");
+                    mensagemErro.Append("<td>" + Convert.ToDateTime(dr["DtHrCadTarefa"].ToString()) + "</td>");
+                    mensagemErro.Append("<td>" + System.Web.HttpUtility.HtmlEncode(dr["NReduzCli"].ToString()) + "</td>");
+                    mensagemErro.Append("<td>" + VerificarData(dr["DtHrCheckIn"].ToString()) + "</td>");
+                    mensagemErro.Append("<td>" + VerificarData(dr["DtHrCheckOut"].ToString()) + "</td>");
+                    mensagemErro.Append("<td>" + RetornarTempoDuracao(dr["DtHrCheckIn"].ToString(), dr["DtHrCheckOut"].ToString()) + "</td>");
+                    mensagemErro.Append("<td>" + ((!dr["Distancia"].Equals(DBNull.Value)) ? Convert.ToDouble(dr["Distancia"]) : 0).ToString("n0") + "</td>");
+                    mensagemErro.Append("</tr>");
+                }
+
+                mensagemErro.Append("</tbody>");
+                mensagemErro.Append("</table>");
+
+                return mensagemErro.ToString();
+            }
+            else
+            {
+                configuracaoDTO.Erro = "Não há dados para essa consulta.";
+                return "";
+            }
+        }
+
+        private string RetornarNomeStatusTarefa(string status)
+        {
+            switch (status)
+            {
+                case "1":
+                    return "Finalizada";
+                case "0":
+                    return "Aberta";
+                default:
+                    return "";
+            }
+        }
+
+        private string VerificarData(string data) {
+            if (data.Equals("") || data.Equals(DateTime.MinValue.ToString()))
+                return " - ";
+
+            return Convert.ToDateTime(data).ToString("dd/MM/yyyy HH:mm:ss");
+        }
+
+        private string RetornarTempoDuracao(string dataHoraCheckIn, string dataHoraCheckout) {
+            if (VerificarData(dataHoraCheckIn).Equals(" - ") || VerificarData(dataHoraCheckout).Equals(" - ")) return "Indefinido";
+
+            DateTime aux, aux2;
+            //Converte parametros para DateTime
+            if (DateTime.TryParse(dataHoraCheckIn, out aux) && DateTime.TryParse(dataHoraCheckout, out aux2)) {
+                return aux2.Subtract(aux).ToString();
+            }
+            else {
+                return "Indefinido";
+            }
+        }
+    }
+}

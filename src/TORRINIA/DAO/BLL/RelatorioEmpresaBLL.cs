@@ -1,0 +1,65 @@
+using System;
+using System.Collections.Generic;
+using Torrinia.DAO;
+using Torrinia.DataBase.DTO;
+using System.Data;
+using Torrinia.DTO;
+using System.Text;
+using Torrinia.Utilitarios;
+
+namespace Torrinia.BLL
+{
+    public class RelatorioEmpresaBLL
+    {
+        public string RetornarQuantidadeUsuarioEmpresa(RelatorioDTO relatorioDTO, ConfiguracaoDTO configuracaoDTO) { 
+            List<ParamDTO> listParams = new List<ParamDTO>();
+            
+            //Validando parametros
+            if(relatorioDTO.CodEmpr != 0){
+                listParams.Add(new ParamDTO() { NomeParametro = "@CodEmpr", ValorParametro = relatorioDTO.CodEmpr });
+                configuracaoDTO.HasCodEmpr = true;
+            }
+
+            if (relatorioDTO.DataInicial != DateTime.MinValue)
+                listParams.Add(new ParamDTO() { NomeParametro = "@DataInicial", ValorParametro = relatorioDTO.DataInicial.ToString("yyyy-MM-dd") + " 00:00:00" });
+
+            if (relatorioDTO.DataFinal != DateTime.MinValue)
+                listParams.Add(new ParamDTO() { NomeParametro = "@DataFinal", ValorParametro = relatorioDTO.DataFinal.ToString("yyyy-MM-dd") + " 23:59:59" });
+
+
+            DataTable dtResultado = new RelatoriosEmpresaDAO().RetornarQuantidadeUsuariosEmpresa(listParams, configuracaoDTO);
+            if (dtResultado.Rows.Count > 0)
+            {
+                StringBuilder mensagemErro = new StringBuilder();
+                mensagemErro.Append("<table class=\"table table-striped table-hover\">");
+                mensagemErro.Append("<thead>");
+                mensagemErro.Append("<th>Código da Empresa</th>");
+                mensagemErro.Append("<th>Empresa</th>");
+                mensagemErro.Append("<th>Qtd. Usuarios Contratado</th>");
+                mensagemErro.Append("<th>Qtd. Usuários Atual</th>");
+                mensagemErro.Append("</thead>");
+                mensagemErro.Append("<tbody>");
+
+                foreach (DataRow dr in dtResultado.Rows)
+                {
+                    mensagemErro.Append("<tr>");
+                    mensagemErro.Append("<td>" + dr["CodEmpr"].ToString() + "</td>");
+                    mensagemErro.Append("<td>" + System.Web.HttpUtility.HtmlEncode(dr["NReduzEmpr"].ToString()) + "</td>");
+                    mensagemErro.Append("<td>" + dr["QtdUsers"].ToString() + "</td>");
+                    mensagemErro.Append("<td>" + dr["Qtd Atual"].ToString() + "</td>");
+                    mensagemErro.Append("</tr>");
+                }
+
+                mensagemErro.Append("</tbody>");
+                mensagemErro.Append("</table>");
+
+                return mensagemErro.ToString();
+            }
+            else
+            {
+                return "Nenhum dado foi encontrado para essa consulta.";
+            }
+ 
+        }
+    }
+}
