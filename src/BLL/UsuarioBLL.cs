@@ -85,7 +85,7 @@ namespace Torrinia.BLL
             listParam.Add(new ParamDTO { NomeParametro = "@CodUsu", ValorParametro = configuracaoDTO.CodUsu });
 
             UsuarioDAO usuarioDAO = new UsuarioDAO();
-            usuarioDAO.DeletarUsuario(listParamentros, configuracaoDTO);
+            usuarioDAO.DeletarUsuario(listParam, configuracaoDTO);
         }
 
         public void AlterarDadosUsuario(UsuarioDTO usuarioDTO, ConfiguracaoDTO configuracaoDTO)

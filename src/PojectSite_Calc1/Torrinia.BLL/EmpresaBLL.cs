@@ -51,8 +51,8 @@ namespace Torrinia.BLL
             paramDTOList.Add(new ParamDTO() { NomeParametro = "@Tel1Empr", ValorParametro = empresaDTO.Tel1Empr});
             paramDTOList.Add(new ParamDTO() { NomeParametro = "@LogrEndEmpr", ValorParametro = empresaDTO.LogrEndEmpr });
             paramDTOList.Add(new ParamDTO() { NomeParametro = "@NumEndEmpr", ValorParametro = empresaDTO.NumEndEmpr });
-            paramDTOList.Add(new ParamDTO() { NomeParametro = "@ComplEndEmpr", ValorParametro = empresaDTO.RazaoEmpr });
-            paramDTOList.Add(new ParamDTO() { NomeParametro = "@BairroEndEmpr", ValorParametro = empresaDTO.ComplEndEmpr });
+            paramDTOList.Add(new ParamDTO() { NomeParametro = "@ComplEndEmpr", ValorParametro = empresaDTO.ComplEndEmpr });
+            paramDTOList.Add(new ParamDTO() { NomeParametro = "@BairroEndEmpr", ValorParametro = empresaDTO.BairroEndEmpr });
             paramDTOList.Add(new ParamDTO() { NomeParametro = "@CidadeEndEmpr", ValorParametro = empresaDTO.CidadeEndEmpr });
             paramDTOList.Add(new ParamDTO() { NomeParametro = "@CodUFEmpr", ValorParametro = empresaDTO.CodUFEmpr });
             paramDTOList.Add(new ParamDTO() { NomeParametro = "@CEPEmpr", ValorParametro = empresaDTO.CEPEmpr });
@@ -82,8 +82,8 @@ namespace Torrinia.BLL
             paramDTOList.Add(new ParamDTO() { NomeParametro = "@Tel1Empr", ValorParametro = empresaDTO.Tel1Empr});
             paramDTOList.Add(new ParamDTO() { NomeParametro = "@LogrEndEmpr", ValorParametro = empresaDTO.LogrEndEmpr });
             paramDTOList.Add(new ParamDTO() { NomeParametro = "@NumEndEmpr", ValorParametro = empresaDTO.NumEndEmpr });
-            paramDTOList.Add(new ParamDTO() { NomeParametro = "@ComplEndEmpr", ValorParametro = empresaDTO.RazaoEmpr});
-            paramDTOList.Add(new ParamDTO() { NomeParametro = "@BairroEndEmpr", ValorParametro = empresaDTO.ComplEndEmpr});
+            paramDTOList.Add(new ParamDTO() { NomeParametro = "@ComplEndEmpr", ValorParametro = empresaDTO.ComplEndEmpr});
+            paramDTOList.Add(new ParamDTO() { NomeParametro = "@BairroEndEmpr", ValorParametro = empresaDTO.BairroEndEmpr});
             paramDTOList.Add(new ParamDTO() { NomeParametro = "@CidadeEndEmpr", ValorParametro = empresaDTO.CidadeEndEmpr});
             paramDTOList.Add(new ParamDTO() { NomeParametro = "@CodUFEmpr", ValorParametro = empresaDTO.CodUFEmpr});
             paramDTOList.Add(new ParamDTO() { NomeParametro = "@CEPEmpr", ValorParametro = empresaDTO.CEPEmpr });

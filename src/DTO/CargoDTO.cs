@@ -1,0 +1,14 @@
+using System;
+
+namespace Torrinia.DTO
+{
+    public class CargoDTO
+    {
+        public int CodCargo { get; set; }
+        public int CodEmpr { get; set; }
+        public string NomeCargo { get; set; }
+        public DateTime DtHrCadCargo { get; set; }
+        public int CargoAtivo { get; set; }
+        public int PossuiSupervisor { get; set; }
+    }
+}

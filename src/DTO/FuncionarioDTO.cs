@@ -1,0 +1,18 @@
+using System;
+
+namespace Torrinia.DTO
+{
+    public class FuncionarioDTO
+    {
+        public int CodFunc { get; set; }
+        public int CodEmpr { get; set; }
+        public string NomeFunc { get; set; }
+        public string Tel1Func { get; set; }
+        public string CpfFunc { get; set; }
+        public CargoDTO Cargo { get; set; }
+        public int CodGestorFunc { get; set; }
+        public int FlagAtivoFunc { get; set; }
+        public UsuarioDTO Usuario { get; set; }
+        public DateTime DtHrCadFunc { get; set; }
+    }
+}

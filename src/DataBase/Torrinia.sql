@@ -1,0 +1,74 @@
+-- Tabelas do Torrinia (MySQL/MariaDB). Carregar no banco que a string de conexão nomeia.
+-- As flags são INT (0/1): os relatórios as comparam como o texto "0"/"1".
+
+CREATE TABLE IF NOT EXISTS Empresa (
+    CodEmpr INT AUTO_INCREMENT PRIMARY KEY,
+    CNPJEmpr VARCHAR(20),
+    RazaoEmpr VARCHAR(150),
+    NReduzEmpr VARCHAR(100),
+    Tel1Empr VARCHAR(20),
+    LogrEndEmpr VARCHAR(150),
+    NumEndEmpr VARCHAR(20),
+    ComplEndEmpr VARCHAR(100),
+    BairroEndEmpr VARCHAR(100),
+    CidadeEndEmpr VARCHAR(100),
+    CodUFEmpr VARCHAR(2),
+    CEPEmpr VARCHAR(10),
+    EmailEmpr VARCHAR(150),
+    FlagAtivoEmpr INT NOT NULL DEFAULT 0,
+    FlagMatriz INT NOT NULL DEFAULT 0,
+    CodEmprMatriz INT NOT NULL DEFAULT 0,
+    QtdUsers INT NOT NULL DEFAULT 0,
+    DtHrCadEmpr DATETIME NOT NULL,
+    PrecoPadraoKm DECIMAL(10,2) NOT NULL DEFAULT 0,
+    ServidorSmtp VARCHAR(150),
+    Porta INT NOT NULL DEFAULT 0,
+    HabilitaSsl INT NOT NULL DEFAULT 0,
+    UsuarioAutenticacao VARCHAR(150),
+    SenhaAutenticacao VARCHAR(150)
+);
+
+CREATE TABLE IF NOT EXISTS Perfil (
+    CodPerfil INT AUTO_INCREMENT PRIMARY KEY,
+    NomPerfil VARCHAR(100),
+    FlagAtivoPerfil INT NOT NULL DEFAULT 0,
+    DtHrCadPerfil DATETIME NOT NULL
+);
+
+CREATE TABLE IF NOT EXISTS Usuario (
+    CodUsu INT AUTO_INCREMENT PRIMARY KEY,
+    CodPerfil INT NOT NULL DEFAULT 0,
+    LoginUsu VARCHAR(100),
+    SenhaUsu VARCHAR(100),
+    DtInclusaoUsu DATETIME NOT NULL,
+    FlagAtivoUsu INT NOT NULL DEFAULT 0,
+    CodEmpr INT NOT NULL DEFAULT 0,
+    LogradouroPadraoIni VARCHAR(200),
+    LatitudeLogIni DECIMAL(10,7) NOT NULL DEFAULT 0,
+    LongitudeLogIni DECIMAL(10,7) NOT NULL DEFAULT 0,
+    LogradouroPadraoFim VARCHAR(200),
+    LatitudeLogFim DECIMAL(10,7) NOT NULL DEFAULT 0,
+    LongitudeLogFim DECIMAL(10,7) NOT NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS Cargo (
+    CodCargo INT AUTO_INCREMENT PRIMARY KEY,
+    NomeCargo VARCHAR(100),
+    DtHrCadCargo DATETIME NOT NULL,
+    CargoAtivo INT NOT NULL DEFAULT 0,
+    PossuiSupervisor INT NOT NULL DEFAULT 0,
+    CodEmpr INT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS Funcionario (
+    CodFunc INT AUTO_INCREMENT PRIMARY KEY,
+    NomeFunc VARCHAR(150),
+    Tel1Func VARCHAR(20),
+    CpfFunc VARCHAR(14),
+    CodCargo INT NOT NULL DEFAULT 0,
+    CodGestorFunc INT NOT NULL DEFAULT 0,
+    FlagAtivoFunc INT NOT NULL DEFAULT 0,
+    CodUsu INT NOT NULL DEFAULT 0,
+    DtHrCadFunc DATETIME NOT NULL,
+    CodEmpr INT NOT NULL DEFAULT 0
+);
