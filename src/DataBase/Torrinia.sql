@@ -72,3 +72,75 @@ CREATE TABLE IF NOT EXISTS Funcionario (
     DtHrCadFunc DATETIME NOT NULL,
     CodEmpr INT NOT NULL DEFAULT 0
 );
+
+CREATE TABLE IF NOT EXISTS Cliente (
+    CodCli INT AUTO_INCREMENT PRIMARY KEY,
+    CGCCPFCli VARCHAR(20),
+    RazaoCli VARCHAR(150),
+    NReduzCli VARCHAR(100),
+    IECli VARCHAR(20),
+    Tel1Cli VARCHAR(20),
+    LogrEnd VARCHAR(150),
+    ComplEnd VARCHAR(100),
+    NumEnd VARCHAR(20),
+    BairroEnd VARCHAR(100),
+    CidadeEnd VARCHAR(100),
+    CodUF VARCHAR(2),
+    CEP VARCHAR(10),
+    Email VARCHAR(150),
+    FlagAtivoCli INT NOT NULL DEFAULT 0,
+    DtHrCadCli DATETIME NOT NULL,
+    CodEmpr INT NOT NULL DEFAULT 0,
+    LatitudeEnd DECIMAL(10,7) NOT NULL DEFAULT 0,
+    LongitudeEnd DECIMAL(10,7) NOT NULL DEFAULT 0,
+    CodFunc INT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS TipoCliente (
+    CodTipoCliente INT AUTO_INCREMENT PRIMARY KEY,
+    NomeTipoCliente VARCHAR(100),
+    FlagAtivoTipoCliente INT NOT NULL DEFAULT 0,
+    DtHrCadTipoCliente DATETIME NOT NULL,
+    CodEmpr INT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS TipoDespesa (
+    CodTipoDespesa INT AUTO_INCREMENT PRIMARY KEY,
+    NomeDespesa VARCHAR(100),
+    FlagAtivoTipoDespesa INT NOT NULL DEFAULT 0,
+    DtHrCadTipoDespesa DATETIME NOT NULL,
+    CodEmpr INT NOT NULL DEFAULT 0
+);
+
+-- Sem check-in ou check-out a data fica 0001-01-01 00:00:00 (DateTime.MinValue). Distancia vem do app de campo.
+CREATE TABLE IF NOT EXISTS Tarefa (
+    CodTarefa INT AUTO_INCREMENT PRIMARY KEY,
+    DescricaoTarefa VARCHAR(500),
+    CodCli INT NOT NULL DEFAULT 0,
+    FlagFinalizadaTarefa INT NOT NULL DEFAULT 0,
+    DtHrCadTarefa DATETIME NOT NULL,
+    DtHrCheckIn DATETIME NOT NULL,
+    DtHrCheckOut DATETIME NOT NULL,
+    DescricaoServico VARCHAR(500),
+    CodFunc INT NOT NULL DEFAULT 0,
+    Observacoes VARCHAR(1000),
+    CodEmpr INT NOT NULL DEFAULT 0,
+    Distancia DOUBLE
+);
+
+CREATE TABLE IF NOT EXISTS AnexoTarefa (
+    CodAnexo INT AUTO_INCREMENT PRIMARY KEY,
+    CodTarefa INT NOT NULL DEFAULT 0,
+    CodReembolso INT NOT NULL DEFAULT 0,
+    DocBin LONGBLOB
+);
+
+-- Os pontos do trajeto são gravados pelo app de campo.
+CREATE TABLE IF NOT EXISTS HistoricoTrajeto (
+    CodHistorico INT AUTO_INCREMENT PRIMARY KEY,
+    CodEmpr INT NOT NULL,
+    CodUsu INT NOT NULL,
+    DtHrHistorico DATETIME NOT NULL,
+    Latitude DECIMAL(10,7) NOT NULL,
+    Longitude DECIMAL(10,7) NOT NULL
+);

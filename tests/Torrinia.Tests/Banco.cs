@@ -65,6 +65,13 @@ namespace Torrinia.Tests
                 .Single(f => f.NomeFunc == funcionario.NomeFunc);
         }
 
+        public static TarefaDTO NovaTarefa(int codEmpr, int codFunc, DateTime cadastro, int codCli = 0)
+        {
+            TarefaDTO tarefa = new TarefaDTO { DescricaoTarefa = Unico("Tarefa "), CodCli = codCli, CodFunc = codFunc, CodEmpr = codEmpr, DtHrCadTarefa = cadastro };
+            new TarefaBLL().InserirTarefa(tarefa, Config());
+            return new TarefaBLL().RetornarTodasTarefas(new TarefaDTO { CodEmpr = codEmpr }, Config()).Single(t => t.DescricaoTarefa == tarefa.DescricaoTarefa);
+        }
+
         /// <summary>Runs SQL of the test's own, for what nothing in the BLL writes.</summary>
         public static void Executar(string sql)
         {
