@@ -33,5 +33,7 @@ namespace Torrinia.DTO
 
         public List<int> ListCodFunc { get; set; }
         public List<string> ListParameters { get; set; }
+
+        public RelatorioDTO Relatorio { get; set; }
     }
 }

@@ -144,3 +144,37 @@ CREATE TABLE IF NOT EXISTS HistoricoTrajeto (
     Latitude DECIMAL(10,7) NOT NULL,
     Longitude DECIMAL(10,7) NOT NULL
 );
+
+CREATE TABLE IF NOT EXISTS Reembolso (
+    CodReembolso INT AUTO_INCREMENT PRIMARY KEY,
+    CodTarefa INT NOT NULL DEFAULT 0,
+    CodCliente INT NOT NULL DEFAULT 0,
+    Kilometragem DECIMAL(10,2) NOT NULL DEFAULT 0,
+    Situacao INT NOT NULL DEFAULT 0,
+    DtHrCadReembolso DATETIME NOT NULL,
+    CodEmpr INT NOT NULL DEFAULT 0,
+    CodFunc INT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS ReembolsoDespesa (
+    CodReembolsoDespesa INT AUTO_INCREMENT PRIMARY KEY,
+    CodReembolso INT NOT NULL DEFAULT 0,
+    CodDespesa INT NOT NULL DEFAULT 0,
+    DtHrCadReembolsoDespesa DATETIME NOT NULL,
+    ValorDespesa DECIMAL(10,2) NOT NULL DEFAULT 0,
+    CodEmpr INT NOT NULL DEFAULT 0,
+    CodFunc INT NOT NULL DEFAULT 0,
+    Observacao VARCHAR(1000),
+    FlagAutorizado INT NOT NULL DEFAULT 0,
+    QtdKm DECIMAL(10,2) NOT NULL DEFAULT 0,
+    Pago INT NOT NULL DEFAULT 0,
+    LogAcoes TEXT
+);
+
+CREATE TABLE IF NOT EXISTS DocumentoReembolso (
+    AnexoReembolso INT AUTO_INCREMENT PRIMARY KEY,
+    CodReembolso INT NOT NULL DEFAULT 0,
+    NomeAnexo VARCHAR(200),
+    UrlAnexo VARCHAR(500),
+    AnexoBin LONGBLOB
+);

@@ -7,9 +7,6 @@ using Torrinia.DTO;
 
 namespace Torrinia.Tests
 {
-    /// <summary>
-    /// What the tests share: a ConfiguracaoDTO for the database, unique names, and records made through the BLL.
-    /// </summary>
     public static class Banco
     {
         public static ConfiguracaoDTO Config()
@@ -26,9 +23,9 @@ namespace Torrinia.Tests
         {
             EmpresaDTO empresa = new EmpresaDTO
             {
-                CnpjEmpr = "11222333000181", RazaoEmpr = Unico("Empresa "), NReduzEmpr = "Torrinia", ComplEndEmpr = "Sala 1",
+                RazaoEmpr = Unico("Empresa "), NReduzEmpr = "Torrinia", ComplEndEmpr = "Sala 1",
                 BairroEndEmpr = "Centro", FlagAtivoEmpr = flagAtivo, CodEmprMatriz = codEmprMatriz, QtdUsers = qtdUsers,
-                DtHrCadEmpr = DateTime.Now, PrecoPadraoKm = 0.85m,
+                DtHrCadEmpr = DateTime.Now,
                 Email = new EmailDTO { ServidorSmtp = "127.0.0.1", Porta = 2525, UsuarioAutenticacao = "envio@torrinia.test", SenhaAutenticacao = "s" }
             };
             new EmpresaBLL().InserirEmpresa(empresa, Config());
@@ -47,7 +44,7 @@ namespace Torrinia.Tests
             UsuarioDTO usuario = new UsuarioDTO
             {
                 CodEmpr = codEmpr, Perfil = new PerfilDTO { CodPerfil = codPerfil }, LoginUsu = Unico("login"), SenhaUsu = "senha",
-                DtInclusaoUsu = DateTime.Now, FlagAtivoUsu = 1, LogradouroIni = "Rua A", LogradouroFim = "Rua B"
+                DtInclusaoUsu = DateTime.Now
             };
             new UsuarioBLL().InserirUsuario(usuario, configuracaoDTO ?? Config());
             return new UsuarioBLL().RetornarUsuarios(usuario, Config()).SingleOrDefault(u => u.LoginUsu == usuario.LoginUsu);
@@ -57,7 +54,7 @@ namespace Torrinia.Tests
         {
             FuncionarioDTO funcionario = new FuncionarioDTO
             {
-                NomeFunc = Unico("Func "), CpfFunc = "12345678909", Cargo = new CargoDTO(), CodGestorFunc = codGestor, FlagAtivoFunc = 1,
+                NomeFunc = Unico("Func "), Cargo = new CargoDTO(), CodGestorFunc = codGestor,
                 Usuario = new UsuarioDTO { CodUsu = codUsu }, DtHrCadFunc = DateTime.Now, CodEmpr = codEmpr
             };
             new FuncionarioBLL().InserirFuncionario(funcionario, Config());
@@ -67,12 +64,20 @@ namespace Torrinia.Tests
 
         public static TarefaDTO NovaTarefa(int codEmpr, int codFunc, DateTime cadastro, int codCli = 0)
         {
-            TarefaDTO tarefa = new TarefaDTO { DescricaoTarefa = Unico("Tarefa "), CodCli = codCli, CodFunc = codFunc, CodEmpr = codEmpr, DtHrCadTarefa = cadastro };
+            TarefaDTO tarefa = new TarefaDTO { DescricaoTarefa = Unico("Tarefa "), CodCli = codCli, CodFunc = codFunc, CodEmpr = codEmpr, DtHrCadTarefa = cadastro, DtHrCheckIn = cadastro };
             new TarefaBLL().InserirTarefa(tarefa, Config());
             return new TarefaBLL().RetornarTodasTarefas(new TarefaDTO { CodEmpr = codEmpr }, Config()).Single(t => t.DescricaoTarefa == tarefa.DescricaoTarefa);
         }
 
-        /// <summary>Runs SQL of the test's own, for what nothing in the BLL writes.</summary>
+        public static void NovaDespesa(int codEmpr, int codFunc, int codDespesa, decimal valor, int flagAutorizado, DateTime dia)
+        {
+            new ReembolsoDespesaBLL().InserirDespesa(new ReembolsoDespesaDTO
+            {
+                CodEmpr = codEmpr, Funcionario = new FuncionarioDTO { CodFunc = codFunc }, CodDespesa = codDespesa, ValorDespesa = valor,
+                FlagAutorizado = flagAutorizado, DtHrCadReembolsoDespesa = dia
+            }, Config());
+        }
+
         public static void Executar(string sql)
         {
             using (MySqlConnection conexao = new MySqlConnection(Environment.GetEnvironmentVariable(AcessoBanco.VariavelConexao)))

@@ -3,6 +3,7 @@ using System.Linq;
 using Torrinia.BLL;
 using Torrinia.DTO;
 using Xunit;
+using static Torrinia.Tests.Banco;
 
 namespace Torrinia.Tests
 {
@@ -12,9 +13,9 @@ namespace Torrinia.Tests
         public void Cliente_InserirRetornarAlterarDeletar()
         {
             ClienteBLL clienteBLL = new ClienteBLL();
-            ConfiguracaoDTO configuracaoDTO = Banco.Config();
-            configuracaoDTO.CodEmpr = Banco.NovaEmpresa().CodEmpr;
-            FuncionarioDTO responsavel = Banco.NovoFuncionario(configuracaoDTO.CodEmpr);
+            ConfiguracaoDTO configuracaoDTO = Config();
+            configuracaoDTO.CodEmpr = NovaEmpresa().CodEmpr;
+            FuncionarioDTO responsavel = NovoFuncionario(configuracaoDTO.CodEmpr);
             clienteBLL.InserirCliente(new ClienteDTO { RazaoCli = "Padaria Central", NReduzCli = "Padaria", LatitudeEnd = -23.5m, Funcionario = responsavel }, configuracaoDTO);
             clienteBLL.InserirCliente(new ClienteDTO { RazaoCli = "Mercado", Funcionario = responsavel }, configuracaoDTO);
 
@@ -37,8 +38,8 @@ namespace Torrinia.Tests
         public void TipoCliente_InserirRetornarAtualizarDeletar()
         {
             TipoClienteBLL tipoClienteBLL = new TipoClienteBLL();
-            ConfiguracaoDTO configuracaoDTO = Banco.Config();
-            configuracaoDTO.CodEmpr = Banco.NovaEmpresa().CodEmpr;
+            ConfiguracaoDTO configuracaoDTO = Config();
+            configuracaoDTO.CodEmpr = NovaEmpresa().CodEmpr;
             tipoClienteBLL.InserirTipoCliente(new TipoClienteDTO { NomeTipoCliente = "Varejo", FlagAtivoTipoCliente = 1, DtHrCadTipoCliente = DateTime.Now, CodEmpr = configuracaoDTO.CodEmpr }, configuracaoDTO);
             TipoClienteDTO tipo = tipoClienteBLL.RetornarTodosTiposClientes(new TipoClienteDTO(), configuracaoDTO).Single();
             Assert.Equal(new object[] { "Varejo", 1 }, new object[] { tipo.NomeTipoCliente, tipo.FlagAtivoTipoCliente });
@@ -56,17 +57,17 @@ namespace Torrinia.Tests
         public void TipoDespesa_InserirRetornarAtualizarDeletar()
         {
             TipoDespesaBLL tipoDespesaBLL = new TipoDespesaBLL();
-            int codEmpr = Banco.NovaEmpresa().CodEmpr;
-            tipoDespesaBLL.InserirTipoDespesa(new TipoDespesaDTO { NomeDespesa = "Pedágio", FlagAtivoTipoDespesa = 1, DtHrCadTipoDespesa = DateTime.Now, CodEmpr = codEmpr }, Banco.Config());
-            tipoDespesaBLL.InserirTipoDespesa(new TipoDespesaDTO { NomeDespesa = "Almoço", FlagAtivoTipoDespesa = 1, DtHrCadTipoDespesa = DateTime.Now, CodEmpr = codEmpr }, Banco.Config());
-            TipoDespesaDTO tipo = tipoDespesaBLL.RetornarTodosTiposDespesas(new TipoDespesaDTO { CodEmpr = codEmpr }, Banco.Config()).First();
+            int codEmpr = NovaEmpresa().CodEmpr;
+            tipoDespesaBLL.InserirTipoDespesa(new TipoDespesaDTO { NomeDespesa = "Pedágio", FlagAtivoTipoDespesa = 1, DtHrCadTipoDespesa = DateTime.Now, CodEmpr = codEmpr }, Config());
+            tipoDespesaBLL.InserirTipoDespesa(new TipoDespesaDTO { NomeDespesa = "Almoço", FlagAtivoTipoDespesa = 1, DtHrCadTipoDespesa = DateTime.Now, CodEmpr = codEmpr }, Config());
+            TipoDespesaDTO tipo = tipoDespesaBLL.RetornarTodosTiposDespesas(new TipoDespesaDTO { CodEmpr = codEmpr }, Config()).First();
 
             tipo.NomeDespesa = "Estacionamento";
-            tipoDespesaBLL.AtualizarDespesa(tipo, Banco.Config());
-            Assert.Equal("Estacionamento", tipoDespesaBLL.RetornarTodosTiposDespesas(new TipoDespesaDTO { CodTipoDespesa = tipo.CodTipoDespesa }, Banco.Config()).Single().NomeDespesa);
+            tipoDespesaBLL.AtualizarDespesa(tipo, Config());
+            Assert.Equal("Estacionamento", tipoDespesaBLL.RetornarTodosTiposDespesas(new TipoDespesaDTO { CodTipoDespesa = tipo.CodTipoDespesa }, Config()).Single().NomeDespesa);
 
-            tipoDespesaBLL.DeletarDespesa(tipo, Banco.Config());
-            Assert.Equal(new[] { "Almoço" }, tipoDespesaBLL.RetornarTodosTiposDespesas(new TipoDespesaDTO { CodEmpr = codEmpr }, Banco.Config()).Select(t => t.NomeDespesa));
+            tipoDespesaBLL.DeletarDespesa(tipo, Config());
+            Assert.Equal(new[] { "Almoço" }, tipoDespesaBLL.RetornarTodosTiposDespesas(new TipoDespesaDTO { CodEmpr = codEmpr }, Config()).Select(t => t.NomeDespesa));
         }
     }
 }

@@ -4,19 +4,19 @@ using System.Linq;
 using Torrinia.BLL;
 using Torrinia.DTO;
 using Xunit;
+using static Torrinia.Tests.Banco;
 
 namespace Torrinia.Tests
 {
-    /// <summary>Needs the SMTP server that setup.sh starts on 127.0.0.1:2525, keeping mail in /tmp/torrinia-mail.</summary>
     public class EmailTests
     {
         [Fact]
-        public void EnviarEmail_EntregaPeloSmtpDaEmpresa()
+        public void EnviarEmail_EntregaPeloSmtpDaEmpresaEDevolveOErroSemDestinatario()
         {
-            EmpresaDTO empresa = new EmpresaBLL().RetornarEmpresas(new EmpresaDTO { CodEmpr = Banco.NovaEmpresa().CodEmpr }, Banco.Config()).Single();
+            EmpresaDTO empresa = new EmpresaBLL().RetornarEmpresas(new EmpresaDTO { CodEmpr = NovaEmpresa().CodEmpr }, Config()).Single();
             string anexo = Path.GetTempFileName();
             File.WriteAllText(anexo, "relatorio");
-            string assunto = Banco.Unico("Relatorio ");
+            string assunto = Unico("Relatorio ");
             empresa.Email.Destinararios = "a@cliente.test,b@cliente.test";
             empresa.Email.Cc = "gestor@torrinia.test";
             empresa.Email.Assunto = assunto;
@@ -30,12 +30,7 @@ namespace Torrinia.Tests
             Assert.Contains("Cc: gestor@torrinia.test", mensagem);
             Assert.Contains("text/html", mensagem);
             Assert.Contains(Path.GetFileName(anexo), mensagem);
-        }
 
-        [Fact]
-        public void EnviarEmail_SemDestinatarioDevolveOErro()
-        {
-            EmpresaDTO empresa = Banco.NovaEmpresa();
             empresa.Email.Destinararios = "";
             empresa.Email.Cc = "";
             Assert.StartsWith("Erro ao enviar o e-mail: ", new EmailBLL().EnviarEmail(empresa));
