@@ -38,9 +38,10 @@ namespace Torrinia.DAO
             {
                 sql.Append(" AND rd.CodFunc IN (" + string.Join(", ", configuracaoDTO.ListParameters) + ")");
             }
+            sql.Append(" ORDER BY rd.CodReembolsoDespesa");
 
             List<ReembolsoDespesaDTO> listDespesas = new List<ReembolsoDespesaDTO>();
-            foreach (DataRow dr in new AcessoBanco().RetornarDataTable(sql + " ORDER BY rd.CodReembolsoDespesa", listParams, configuracaoDTO).Rows)
+            foreach (DataRow dr in new AcessoBanco().RetornarDataTable(sql.ToString(), listParams, configuracaoDTO).Rows)
             {
                 listDespesas.Add(new ReembolsoDespesaDTO
                 {
