@@ -19,15 +19,7 @@ namespace Torrinia.DAO
 
         public List<TarefaDTO> SelecionarTodasTarefas(List<ParamDTO> listParams, ConfiguracaoDTO configuracaoDTO)
         {
-            StringBuilder sql = new StringBuilder("SELECT * FROM Tarefa WHERE 1 = 1");
-            if (configuracaoDTO.HasCodEmpr)
-            {
-                sql.Append(" AND CodEmpr = @CodEmpr");
-            }
-            if (configuracaoDTO.HasCodTarefa)
-            {
-                sql.Append(" AND CodTarefa = @CodTarefa");
-            }
+            StringBuilder sql = new StringBuilder("SELECT * FROM Tarefa" + Filtro(configuracaoDTO));
             if (configuracaoDTO.HasCodFunc)
             {
                 sql.Append(" AND CodFunc = @CodFunc");
@@ -41,16 +33,7 @@ namespace Torrinia.DAO
 
         public void DeletarTarefa(List<ParamDTO> listParams, ConfiguracaoDTO configuracaoDTO)
         {
-            StringBuilder sql = new StringBuilder("DELETE FROM Tarefa WHERE 1 = 1");
-            if (configuracaoDTO.HasCodEmpr)
-            {
-                sql.Append(" AND CodEmpr = @CodEmpr");
-            }
-            if (configuracaoDTO.HasCodTarefa)
-            {
-                sql.Append(" AND CodTarefa = @CodTarefa");
-            }
-            new AcessoBanco().ExecutarComando(sql.ToString(), listParams, configuracaoDTO);
+            new AcessoBanco().ExecutarComando("DELETE FROM Tarefa" + Filtro(configuracaoDTO), listParams, configuracaoDTO);
         }
 
         public void AtualizarTarefa(List<ParamDTO> listParams, ConfiguracaoDTO configuracaoDTO)
@@ -104,6 +87,20 @@ namespace Torrinia.DAO
                 });
             }
             return listTarefas;
+        }
+
+        private string Filtro(ConfiguracaoDTO configuracaoDTO)
+        {
+            StringBuilder filtro = new StringBuilder(" WHERE 1 = 1");
+            if (configuracaoDTO.HasCodEmpr)
+            {
+                filtro.Append(" AND CodEmpr = @CodEmpr");
+            }
+            if (configuracaoDTO.HasCodTarefa)
+            {
+                filtro.Append(" AND CodTarefa = @CodTarefa");
+            }
+            return filtro.ToString();
         }
     }
 }
