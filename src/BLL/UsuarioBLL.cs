@@ -98,7 +98,7 @@ namespace Torrinia.BLL
             listParamentros.Add(new ParamDTO { NomeParametro = "@LogradouroPadraoIni", ValorParametro = usuarioDTO.LogradouroIni });
             listParamentros.Add(new ParamDTO { NomeParametro = "@LatitudeLogIni", ValorParametro = usuarioDTO.LatitudeLogIni.ToString().Replace(",", ".") });
             listParamentros.Add(new ParamDTO { NomeParametro = "@LongitudeLogIni", ValorParametro = usuarioDTO.LongitudeLogIni.ToString().Replace(",", ".") });
-            listParamentros.Add(new ParamDTO { NomeParametro = "@LogradouroPadraoFim", ValorParametro = usuarioDTO.LogradouroFim.ToString().Replace(",", ".") });
+            listParamentros.Add(new ParamDTO { NomeParametro = "@LogradouroPadraoFim", ValorParametro = usuarioDTO.LogradouroFim });
             listParamentros.Add(new ParamDTO { NomeParametro = "@LatitudeLogFim", ValorParametro = usuarioDTO.LatitudeLogFim.ToString().Replace(",", ".") });
             listParamentros.Add(new ParamDTO { NomeParametro = "@LongitudeLogFim", ValorParametro = usuarioDTO.LongitudeLogFim.ToString().Replace(",", ".") });
             

@@ -53,7 +53,7 @@ namespace Torrinia.DAO
         }
 
         /// <summary>
-        /// As tarefas da empresa dos funcionários de ListCodFunc, que chegam como @CodFunc0..N-1.
+        /// As tarefas da empresa dos funcionários de ListCodFunc, que chegam como @CodFunc0..N-1; sem funcionários, nenhuma.
         /// </summary>
         public List<TarefaDTO> ListarTarefasPorGestor(List<ParamDTO> listParams, ConfiguracaoDTO configuracaoDTO)
         {
@@ -62,7 +62,7 @@ namespace Torrinia.DAO
             {
                 listCodFunc.Add("@CodFunc" + i);
             }
-            string sql = "SELECT * FROM Tarefa WHERE CodEmpr = @CodEmpr AND CodFunc IN (" + string.Join(", ", listCodFunc) + ")";
+            string sql = "SELECT * FROM Tarefa WHERE CodEmpr = @CodEmpr AND CodFunc IN (" + (listCodFunc.Count > 0 ? string.Join(", ", listCodFunc) : "NULL") + ")";
             return Listar(sql, listParams, configuracaoDTO);
         }
 

@@ -46,11 +46,10 @@ namespace Torrinia.Tests
 
             tipo.NomeTipoCliente = "Atacado";
             tipoClienteBLL.AtualizarCargo(tipo, configuracaoDTO);
-            configuracaoDTO.CodTipoCliente = tipo.CodTipoCliente;
             Assert.Equal("Atacado", tipoClienteBLL.RetornarTodosTiposClientes(tipo, configuracaoDTO).Single().NomeTipoCliente);
 
             tipoClienteBLL.DeletarCargo(tipo, configuracaoDTO);
-            Assert.Empty(tipoClienteBLL.RetornarTodosTiposClientes(new TipoClienteDTO(), configuracaoDTO));
+            Assert.Empty(tipoClienteBLL.RetornarTodosTiposClientes(tipo, configuracaoDTO));
         }
 
         [Fact]

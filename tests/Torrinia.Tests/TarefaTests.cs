@@ -62,6 +62,9 @@ namespace Torrinia.Tests
             ConfiguracaoDTO configuracaoDTO = Config();
             configuracaoDTO.ListCodFunc = new List<int> { comPerfil.CodFunc, outro.CodFunc };
             Assert.Equal(new[] { daEquipe.CodTarefa, deOutro.CodTarefa }, tarefaBLL.RetornarTarefasFuncionarioPorGestor(codEmpr, configuracaoDTO).Select(t => t.CodTarefa));
+            configuracaoDTO.ListCodFunc = new List<int>();
+            Assert.Empty(tarefaBLL.RetornarTarefasFuncionarioPorGestor(codEmpr, configuracaoDTO));
+            Assert.Null(configuracaoDTO.Erro);
         }
 
         [Fact]

@@ -22,14 +22,14 @@ namespace Torrinia.Tests
             Assert.Equal(perfil.NomPerfil, usuario.Perfil.NomPerfil);
 
             usuario.LatitudeLogIni = -23.5505199m;
-            usuario.LogradouroFim = "Rua C";
+            usuario.LogradouroFim = "Rua C, 10";
             usuarioBLL.AlterarDadosUsuario(usuario, Config());
             ConfiguracaoDTO porCodigo = Config();
             porCodigo.HasCodUsu = true;
             porCodigo.CodUsu = usuario.CodUsu;
             UsuarioDTO alterado = usuarioBLL.RetornarUsuarios(new UsuarioDTO { CodEmpr = empresa.CodEmpr }, porCodigo).Single();
             Assert.Equal(-23.5505199m, alterado.LatitudeLogIni);
-            Assert.Equal("Rua C", alterado.LogradouroFim);
+            Assert.Equal("Rua C, 10", alterado.LogradouroFim);
 
             usuarioBLL.DeletarUsuario(new List<ParamDTO>(), porCodigo);
             Assert.Equal(new[] { outro.CodUsu }, usuarioBLL.RetornarUsuarios(new UsuarioDTO { CodEmpr = empresa.CodEmpr }, Config()).Select(u => u.CodUsu));

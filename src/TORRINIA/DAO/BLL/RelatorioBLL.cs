@@ -49,7 +49,7 @@ namespace Torrinia.BLL
                     mensagemErro.Append("<td>" + Convert.ToDateTime(dr["DtHrCadReembolsoDespesa"].ToString()).ToString("dd/MM/yyyy"));
                     mensagemErro.Append("<td>" + System.Web.HttpUtility.HtmlEncode(dr["NomeDespesa"].ToString()) + "</td>");
                     mensagemErro.Append("<td>" + ((dr["FlagAutorizado"].ToString().Equals("0")) ? "Não Autorizado" : "Autorizado") + "</td>");
-                    mensagemErro.Append("<td>" + Convert.ToDouble(dr["ValorDespesa"].ToString()).ToString("c"));
+                    mensagemErro.Append("<td>" + (!dr["ValorDespesa"].Equals(DBNull.Value) ? Convert.ToDouble(dr["ValorDespesa"]) : 0).ToString("c"));
                     mensagemErro.Append("</tr>");
                     total += !dr["ValorDespesa"].Equals(DBNull.Value) ? Convert.ToDouble(dr["ValorDespesa"]) : 0;
                 }

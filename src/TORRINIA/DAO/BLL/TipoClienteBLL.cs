@@ -41,7 +41,7 @@ namespace Torrinia.BLL
             }
             if (tipoClienteDTO.CodTipoCliente != 0) {
                 configuracaoDTO.HasCodTipoCliente = true;
-                listParams.Add(new ParamDTO() { NomeParametro = "@CodTipoCliente", ValorParametro = configuracaoDTO.CodTipoCliente });
+                listParams.Add(new ParamDTO() { NomeParametro = "@CodTipoCliente", ValorParametro = tipoClienteDTO.CodTipoCliente });
             }
 
             return new TipoClienteDAO().SelecionarTodosTiposClientes(listParams, configuracaoDTO);
@@ -58,11 +58,11 @@ namespace Torrinia.BLL
 
             if (tipoClienteDTO.CodEmpr != 0)
             {
-                listParams.Add(new ParamDTO() { NomeParametro = "@CodEmpr", ValorParametro = configuracaoDTO.CodEmpr });
+                listParams.Add(new ParamDTO() { NomeParametro = "@CodEmpr", ValorParametro = tipoClienteDTO.CodEmpr });
             }
             if (tipoClienteDTO.CodTipoCliente != 0)
             {
-                listParams.Add(new ParamDTO() { NomeParametro = "@CodTipoCliente", ValorParametro = configuracaoDTO.CodTipoCliente });
+                listParams.Add(new ParamDTO() { NomeParametro = "@CodTipoCliente", ValorParametro = tipoClienteDTO.CodTipoCliente });
             }
             new TipoClienteDAO().DeletarTipoCliente(listParams, configuracaoDTO);
         }

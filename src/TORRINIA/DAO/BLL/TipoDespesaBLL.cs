@@ -58,7 +58,7 @@ namespace Torrinia.BLL
 
             if (tipoDespesaDTO.CodEmpr != 0)
             {
-                listParams.Add(new ParamDTO() { NomeParametro = "@CodEmpr", ValorParametro = configuracaoDTO.CodEmpr });
+                listParams.Add(new ParamDTO() { NomeParametro = "@CodEmpr", ValorParametro = tipoDespesaDTO.CodEmpr });
             }
             if (tipoDespesaDTO.CodTipoDespesa != 0)
             {
