@@ -13,7 +13,6 @@ namespace Torrinia.DTO
         public int CodUsu { get; set; }
         public int CodCli { get; set; }
         public int CodReembolsoDespesa { get; set; }
-        public int CodTipoCliente { get; set; }
 
         public bool HasCodEmpr { get; set; }
         public bool HasCodFunc { get; set; }

@@ -49,9 +49,10 @@ namespace Torrinia.BLL
                     mensagemErro.Append("<td>" + Convert.ToDateTime(dr["DtHrCadReembolsoDespesa"].ToString()).ToString("dd/MM/yyyy"));
                     mensagemErro.Append("<td>" + System.Web.HttpUtility.HtmlEncode(dr["NomeDespesa"].ToString()) + "</td>");
                     mensagemErro.Append("<td>" + ((dr["FlagAutorizado"].ToString().Equals("0")) ? "Não Autorizado" : "Autorizado") + "</td>");
-                    mensagemErro.Append("<td>" + (!dr["ValorDespesa"].Equals(DBNull.Value) ? Convert.ToDouble(dr["ValorDespesa"]) : 0).ToString("c"));
+                    double valorDespesa = !dr["ValorDespesa"].Equals(DBNull.Value) ? Convert.ToDouble(dr["ValorDespesa"]) : 0;
+                    mensagemErro.Append("<td>" + valorDespesa.ToString("c"));
                     mensagemErro.Append("</tr>");
-                    total += !dr["ValorDespesa"].Equals(DBNull.Value) ? Convert.ToDouble(dr["ValorDespesa"]) : 0;
+                    total += valorDespesa;
                 }
 
                 mensagemErro.Append("<tr><td style=\"text-align: right\" colspan=\"4\"><strong>Total</strong></td><td>" + total.ToString("c") + "</td></tr>");
