@@ -21,7 +21,7 @@ namespace Torrinia.DAO
 
         /// <summary>
         /// As despesas da empresa; o ReembolsoDespesaBLL manda o código da despesa como @CodReembolso e, com
-        /// HasManyFunc, os funcionários como os parâmetros nomeados em ListParameters.
+        /// HasManyFunc, os funcionários como os parâmetros nomeados em ListParameters; sem funcionários, nenhuma.
         /// </summary>
         public List<ReembolsoDespesaDTO> RetornarReembolsoDespesas(List<ParamDTO> listParams, ConfiguracaoDTO configuracaoDTO)
         {
@@ -36,7 +36,7 @@ namespace Torrinia.DAO
             }
             if (configuracaoDTO.HasManyFunc)
             {
-                sql.Append(" AND rd.CodFunc IN (" + string.Join(", ", configuracaoDTO.ListParameters) + ")");
+                sql.Append(" AND rd.CodFunc IN (" + (configuracaoDTO.ListParameters.Count > 0 ? string.Join(", ", configuracaoDTO.ListParameters) : "NULL") + ")");
             }
             sql.Append(" ORDER BY rd.CodReembolsoDespesa");
 

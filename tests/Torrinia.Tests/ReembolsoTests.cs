@@ -44,6 +44,9 @@ namespace Torrinia.Tests
             varios.HasManyFunc = true;
             varios.ListCodFunc = new List<int> { codFuncs[0], codFuncs[2] };
             Assert.Equal(varios.ListCodFunc, despesaBLL.RetornarReembolsoDespesas(new ReembolsoDespesaDTO { CodEmpr = codEmpr }, varios).Select(d => d.Funcionario.CodFunc));
+            varios.ListCodFunc = new List<int>();
+            Assert.Empty(despesaBLL.RetornarReembolsoDespesas(new ReembolsoDespesaDTO { CodEmpr = codEmpr }, varios));
+            Assert.Null(varios.Erro);
 
             ReembolsoDespesaDTO despesa = despesaBLL.RetornarReembolsoDespesas(new ReembolsoDespesaDTO { CodEmpr = codEmpr, Funcionario = new FuncionarioDTO { CodFunc = codFuncs[1] } }, Config()).Single();
             despesa.ValorDespesa = 99.9m;
