@@ -11,7 +11,7 @@ namespace Torrinia.BLL
         {
             try
             {
-                MailMessage enderecoDe = new MailMessage();
+                MailMessage mensagem = new MailMessage();
                 string[] emailTos = empresaDTO.Email.Destinararios.Split(',');
                 string[] emailCcs = empresaDTO.Email.Cc.Split(',');
 
@@ -21,7 +21,7 @@ namespace Torrinia.BLL
                     {
                         if (emailTo != "")
                         {
-                            enderecoDe.To.Add(emailTo);
+                            mensagem.To.Add(emailTo);
                         }
                     }
                 }
@@ -32,21 +32,21 @@ namespace Torrinia.BLL
                     {
                         if (emailCc != "")
                         {
-                            enderecoDe.CC.Add(emailCc);
+                            mensagem.CC.Add(emailCc);
                         }
                     }
                 }
-                enderecoDe.Subject = empresaDTO.Email.Assunto;
-                enderecoDe.IsBodyHtml = empresaDTO.Email.EmailHtml;
-                enderecoDe.Body = empresaDTO.Email.CorpoEmail;
-                enderecoDe.From = new MailAddress(empresaDTO.Email.UsuarioAutenticacao.ToLower().Trim());
+                mensagem.Subject = empresaDTO.Email.Assunto;
+                mensagem.IsBodyHtml = empresaDTO.Email.EmailHtml;
+                mensagem.Body = empresaDTO.Email.CorpoEmail;
+                mensagem.From = new MailAddress(empresaDTO.Email.UsuarioAutenticacao.ToLower().Trim());
                 if (empresaDTO.Email.Anexos != null)
                 {
                     if (empresaDTO.Email.Anexos.Count > 0)
                     {
                         for (int c = 0; c < empresaDTO.Email.Anexos.Count; c++)
                         {
-                            enderecoDe.Attachments.Add(new Attachment(empresaDTO.Email.Anexos[c]));
+                            mensagem.Attachments.Add(new Attachment(empresaDTO.Email.Anexos[c]));
                         }
                     }
                 }
@@ -55,7 +55,7 @@ namespace Torrinia.BLL
                 smtp.EnableSsl = empresaDTO.Email.HabilitaSsl;
                 smtp.UseDefaultCredentials = false;
                 smtp.Credentials = new NetworkCredential(empresaDTO.Email.UsuarioAutenticacao, empresaDTO.Email.SenhaAutenticacao);
-                smtp.Send(enderecoDe);
+                smtp.Send(mensagem);
                 return "";
             }
             catch(System.Exception ex)

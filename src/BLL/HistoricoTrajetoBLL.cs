@@ -10,7 +10,7 @@ namespace Torrinia.BLL
 
         public List<HistoricoTrajetoDTO> RetornarHistorico(HistoricoTrajetoDTO historicoTrajetoDTO, ConfiguracaoDTO configuracaoDTO)
         {
-            HistoricoTrajetoDAO DAO = new HistoricoTrajetoDAO();
+            HistoricoTrajetoDAO historicoTrajetoDAO = new HistoricoTrajetoDAO();
 
             List<ParamDTO> paramDTO = new List<ParamDTO>();
 
@@ -19,7 +19,7 @@ namespace Torrinia.BLL
             paramDTO.Add(new ParamDTO { NomeParametro = "@DataInicial", ValorParametro = historicoTrajetoDTO.DtHrHistorico.ToString("yyyy-MM-dd 00:00:00") });
             paramDTO.Add(new ParamDTO { NomeParametro = "@DataFinal", ValorParametro = historicoTrajetoDTO.DtHrHistorico.ToString("yyyy-MM-dd 23:59:59") });
 
-            return DAO.RetornarHistorico(paramDTO, configuracaoDTO);
+            return historicoTrajetoDAO.RetornarHistorico(paramDTO, configuracaoDTO);
         }
 
         /// <summary>
@@ -27,7 +27,7 @@ namespace Torrinia.BLL
         /// </summary>
         public List<HistoricoTrajetoDTO> RetornarTrajetoPorFuncionarioEmpresa(HistoricoTrajetoDTO historicoTrajetoDTO, ConfiguracaoDTO configuracaoDTO)
         {
-            HistoricoTrajetoDAO DAO = new HistoricoTrajetoDAO();
+            HistoricoTrajetoDAO historicoTrajetoDAO = new HistoricoTrajetoDAO();
 
             List<ParamDTO> paramDTO = new List<ParamDTO>();
 
@@ -35,7 +35,7 @@ namespace Torrinia.BLL
             paramDTO.Add(new ParamDTO { NomeParametro = "@DataInicial", ValorParametro = historicoTrajetoDTO.DtHrHistorico.ToString("yyyy-MM-dd 00:00:00") });
             paramDTO.Add(new ParamDTO { NomeParametro = "@DataFinal", ValorParametro = historicoTrajetoDTO.DtHrHistorico.ToString("yyyy-MM-dd 23:59:59") });
 
-            return DAO.RetornarTrajetoPorFuncionarioEmpresa(paramDTO, configuracaoDTO);
+            return historicoTrajetoDAO.RetornarTrajetoPorFuncionarioEmpresa(paramDTO, configuracaoDTO);
         }
     }
 

@@ -31,35 +31,35 @@ namespace Torrinia.BLL
             relatorioDAO = new RelatorioDAO();
             DataTable dtResultado = relatorioDAO.RetornarReembolsos(listParams, configuracaoDTO);
             if (dtResultado.Rows.Count > 0) {
-                StringBuilder mensagemErro = new StringBuilder();
-                mensagemErro.Append("<table class=\"table table-striped table-hover\">");
-                mensagemErro.Append("<thead>");
-                mensagemErro.Append("<th>Nome do Funcionário</th>");
-                mensagemErro.Append("<th>Data de Lançamento</th>");
-                mensagemErro.Append("<th>Despesa</th>");
-                mensagemErro.Append("<th>Status</th>"); 
-                mensagemErro.Append("<th>Valor</th>");
-                mensagemErro.Append("</thead>");
-                mensagemErro.Append("<tbody>");
+                StringBuilder tabelaHtml = new StringBuilder();
+                tabelaHtml.Append("<table class=\"table table-striped table-hover\">");
+                tabelaHtml.Append("<thead>");
+                tabelaHtml.Append("<th>Nome do Funcionário</th>");
+                tabelaHtml.Append("<th>Data de Lançamento</th>");
+                tabelaHtml.Append("<th>Despesa</th>");
+                tabelaHtml.Append("<th>Status</th>"); 
+                tabelaHtml.Append("<th>Valor</th>");
+                tabelaHtml.Append("</thead>");
+                tabelaHtml.Append("<tbody>");
 
                 foreach (DataRow dr in dtResultado.Rows)
                 {
-                    mensagemErro.Append("<tr>");
-                    mensagemErro.Append("<td>" + System.Web.HttpUtility.HtmlEncode(dr["CodFunc"].ToString()) + "-" + System.Web.HttpUtility.HtmlEncode(dr["NomeFunc"].ToString()) + "</td>");
-                    mensagemErro.Append("<td>" + Convert.ToDateTime(dr["DtHrCadReembolsoDespesa"].ToString()).ToString("dd/MM/yyyy"));
-                    mensagemErro.Append("<td>" + System.Web.HttpUtility.HtmlEncode(dr["NomeDespesa"].ToString()) + "</td>");
-                    mensagemErro.Append("<td>" + ((dr["FlagAutorizado"].ToString().Equals("0")) ? "Não Autorizado" : "Autorizado") + "</td>");
+                    tabelaHtml.Append("<tr>");
+                    tabelaHtml.Append("<td>" + System.Web.HttpUtility.HtmlEncode(dr["CodFunc"].ToString()) + "-" + System.Web.HttpUtility.HtmlEncode(dr["NomeFunc"].ToString()) + "</td>");
+                    tabelaHtml.Append("<td>" + Convert.ToDateTime(dr["DtHrCadReembolsoDespesa"].ToString()).ToString("dd/MM/yyyy"));
+                    tabelaHtml.Append("<td>" + System.Web.HttpUtility.HtmlEncode(dr["NomeDespesa"].ToString()) + "</td>");
+                    tabelaHtml.Append("<td>" + ((dr["FlagAutorizado"].ToString().Equals("0")) ? "Não Autorizado" : "Autorizado") + "</td>");
                     double valorDespesa = !dr["ValorDespesa"].Equals(DBNull.Value) ? Convert.ToDouble(dr["ValorDespesa"]) : 0;
-                    mensagemErro.Append("<td>" + valorDespesa.ToString("c"));
-                    mensagemErro.Append("</tr>");
+                    tabelaHtml.Append("<td>" + valorDespesa.ToString("c"));
+                    tabelaHtml.Append("</tr>");
                     total += valorDespesa;
                 }
 
-                mensagemErro.Append("<tr><td style=\"text-align: right\" colspan=\"4\"><strong>Total</strong></td><td>" + total.ToString("c") + "</td></tr>");
-                mensagemErro.Append("</tbody>");
-                mensagemErro.Append("</table>");
+                tabelaHtml.Append("<tr><td style=\"text-align: right\" colspan=\"4\"><strong>Total</strong></td><td>" + total.ToString("c") + "</td></tr>");
+                tabelaHtml.Append("</tbody>");
+                tabelaHtml.Append("</table>");
 
-                return mensagemErro.ToString();
+                return tabelaHtml.ToString();
             }
             else
             {
@@ -95,49 +95,49 @@ namespace Torrinia.BLL
             DataTable dtResultado = relatorioDAO.RetornarTarefas(listParams, configuracaoDTO);
             if (dtResultado.Rows.Count > 0)
             {
-                StringBuilder mensagemErro = new StringBuilder();
-                mensagemErro.Append("<table class=\"table table-striped table-hover\">");
-                mensagemErro.Append("<thead>");
-                mensagemErro.Append("<th>Tarefa</th>");
-                mensagemErro.Append("<th>Descrição</th>");
-                mensagemErro.Append("<th>Status</th>");
-                mensagemErro.Append("<th>Funcionário</th>");
-                mensagemErro.Append("<th>Data de Lançamento</th>");
-                mensagemErro.Append("<th>Cliente</th>");
-                mensagemErro.Append("<th>Data/Hora Check-In</th>");
-                mensagemErro.Append("<th>Data/Hora Check-Out</th>");                
-                mensagemErro.Append("<th>Duração</th>");
-                mensagemErro.Append("<th>Distância (Metros)</th>");
-                mensagemErro.Append("</thead>");
-                mensagemErro.Append("<tbody>");
+                StringBuilder tabelaHtml = new StringBuilder();
+                tabelaHtml.Append("<table class=\"table table-striped table-hover\">");
+                tabelaHtml.Append("<thead>");
+                tabelaHtml.Append("<th>Tarefa</th>");
+                tabelaHtml.Append("<th>Descrição</th>");
+                tabelaHtml.Append("<th>Status</th>");
+                tabelaHtml.Append("<th>Funcionário</th>");
+                tabelaHtml.Append("<th>Data de Lançamento</th>");
+                tabelaHtml.Append("<th>Cliente</th>");
+                tabelaHtml.Append("<th>Data/Hora Check-In</th>");
+                tabelaHtml.Append("<th>Data/Hora Check-Out</th>");                
+                tabelaHtml.Append("<th>Duração</th>");
+                tabelaHtml.Append("<th>Distância (Metros)</th>");
+                tabelaHtml.Append("</thead>");
+                tabelaHtml.Append("<tbody>");
 
                 foreach (DataRow dr in dtResultado.Rows)
                 {
-                    mensagemErro.Append("<tr>");
+                    tabelaHtml.Append("<tr>");
                     if (System.Web.HttpContext.Current.Request.ServerVariables["REMOTE_ADDR"].ToString().Equals("::1"))
                     {
-                        mensagemErro.Append("<td><a href=\"../Tarefa_Action.aspx?id=" + dr["CodTarefa"].ToString() + "\" target=\"_blank\">" + dr["CodTarefa"].ToString().PadLeft(6, '0') + "</a></td>");
+                        tabelaHtml.Append("<td><a href=\"../Tarefa_Action.aspx?id=" + dr["CodTarefa"].ToString() + "\" target=\"_blank\">" + dr["CodTarefa"].ToString().PadLeft(6, '0') + "</a></td>");
                     }
                     else
                     {
-                        mensagemErro.Append("<td><a href=\"/Torrinia/Tarefa_Action.aspx?id=" + dr["CodTarefa"].ToString() + "\" target=\"_blank\">" + dr["CodTarefa"].ToString().PadLeft(6, '0') + "</a></td>");
+                        tabelaHtml.Append("<td><a href=\"/Torrinia/Tarefa_Action.aspx?id=" + dr["CodTarefa"].ToString() + "\" target=\"_blank\">" + dr["CodTarefa"].ToString().PadLeft(6, '0') + "</a></td>");
                     }
-                    mensagemErro.Append("<td>" + System.Web.HttpUtility.HtmlEncode(dr["DescricaoTarefa"].ToString()) + "</td>");
-                    mensagemErro.Append("<td>" + RetornarNomeStatusTarefa(dr["FlagFinalizadaTarefa"].ToString()) + "</td>");
-                    mensagemErro.Append("<td>" + System.Web.HttpUtility.HtmlEncode(dr["NomeFunc"].ToString()) + "</td>");
-                    mensagemErro.Append("<td>" + Convert.ToDateTime(dr["DtHrCadTarefa"].ToString()) + "</td>");
-                    mensagemErro.Append("<td>" + System.Web.HttpUtility.HtmlEncode(dr["NReduzCli"].ToString()) + "</td>");
-                    mensagemErro.Append("<td>" + VerificarData(dr["DtHrCheckIn"].ToString()) + "</td>");
-                    mensagemErro.Append("<td>" + VerificarData(dr["DtHrCheckOut"].ToString()) + "</td>");
-                    mensagemErro.Append("<td>" + RetornarTempoDuracao(dr["DtHrCheckIn"].ToString(), dr["DtHrCheckOut"].ToString()) + "</td>");
-                    mensagemErro.Append("<td>" + ((!dr["Distancia"].Equals(DBNull.Value)) ? Convert.ToDouble(dr["Distancia"]) : 0).ToString("n0") + "</td>");
-                    mensagemErro.Append("</tr>");
+                    tabelaHtml.Append("<td>" + System.Web.HttpUtility.HtmlEncode(dr["DescricaoTarefa"].ToString()) + "</td>");
+                    tabelaHtml.Append("<td>" + RetornarNomeStatusTarefa(dr["FlagFinalizadaTarefa"].ToString()) + "</td>");
+                    tabelaHtml.Append("<td>" + System.Web.HttpUtility.HtmlEncode(dr["NomeFunc"].ToString()) + "</td>");
+                    tabelaHtml.Append("<td>" + Convert.ToDateTime(dr["DtHrCadTarefa"].ToString()) + "</td>");
+                    tabelaHtml.Append("<td>" + System.Web.HttpUtility.HtmlEncode(dr["NReduzCli"].ToString()) + "</td>");
+                    tabelaHtml.Append("<td>" + VerificarData(dr["DtHrCheckIn"].ToString()) + "</td>");
+                    tabelaHtml.Append("<td>" + VerificarData(dr["DtHrCheckOut"].ToString()) + "</td>");
+                    tabelaHtml.Append("<td>" + RetornarTempoDuracao(dr["DtHrCheckIn"].ToString(), dr["DtHrCheckOut"].ToString()) + "</td>");
+                    tabelaHtml.Append("<td>" + ((!dr["Distancia"].Equals(DBNull.Value)) ? Convert.ToDouble(dr["Distancia"]) : 0).ToString("n0") + "</td>");
+                    tabelaHtml.Append("</tr>");
                 }
 
-                mensagemErro.Append("</tbody>");
-                mensagemErro.Append("</table>");
+                tabelaHtml.Append("</tbody>");
+                tabelaHtml.Append("</table>");
 
-                return mensagemErro.ToString();
+                return tabelaHtml.ToString();
             }
             else
             {
@@ -169,10 +169,10 @@ namespace Torrinia.BLL
         private string RetornarTempoDuracao(string dataHoraCheckIn, string dataHoraCheckout) {
             if (VerificarData(dataHoraCheckIn).Equals(" - ") || VerificarData(dataHoraCheckout).Equals(" - ")) return "Indefinido";
 
-            DateTime aux, aux2;
+            DateTime checkIn, checkOut;
             //Converte parametros para DateTime
-            if (DateTime.TryParse(dataHoraCheckIn, out aux) && DateTime.TryParse(dataHoraCheckout, out aux2)) {
-                return aux2.Subtract(aux).ToString();
+            if (DateTime.TryParse(dataHoraCheckIn, out checkIn) && DateTime.TryParse(dataHoraCheckout, out checkOut)) {
+                return checkOut.Subtract(checkIn).ToString();
             }
             else {
                 return "Indefinido";

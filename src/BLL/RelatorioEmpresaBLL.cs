@@ -30,30 +30,30 @@ namespace Torrinia.BLL
             DataTable dtResultado = new RelatoriosEmpresaDAO().RetornarQuantidadeUsuariosEmpresa(listParams, configuracaoDTO);
             if (dtResultado.Rows.Count > 0)
             {
-                StringBuilder mensagemErro = new StringBuilder();
-                mensagemErro.Append("<table class=\"table table-striped table-hover\">");
-                mensagemErro.Append("<thead>");
-                mensagemErro.Append("<th>Código da Empresa</th>");
-                mensagemErro.Append("<th>Empresa</th>");
-                mensagemErro.Append("<th>Qtd. Usuarios Contratado</th>");
-                mensagemErro.Append("<th>Qtd. Usuários Atual</th>");
-                mensagemErro.Append("</thead>");
-                mensagemErro.Append("<tbody>");
+                StringBuilder tabelaHtml = new StringBuilder();
+                tabelaHtml.Append("<table class=\"table table-striped table-hover\">");
+                tabelaHtml.Append("<thead>");
+                tabelaHtml.Append("<th>Código da Empresa</th>");
+                tabelaHtml.Append("<th>Empresa</th>");
+                tabelaHtml.Append("<th>Qtd. Usuarios Contratado</th>");
+                tabelaHtml.Append("<th>Qtd. Usuários Atual</th>");
+                tabelaHtml.Append("</thead>");
+                tabelaHtml.Append("<tbody>");
 
                 foreach (DataRow dr in dtResultado.Rows)
                 {
-                    mensagemErro.Append("<tr>");
-                    mensagemErro.Append("<td>" + dr["CodEmpr"].ToString() + "</td>");
-                    mensagemErro.Append("<td>" + System.Web.HttpUtility.HtmlEncode(dr["NReduzEmpr"].ToString()) + "</td>");
-                    mensagemErro.Append("<td>" + dr["QtdUsers"].ToString() + "</td>");
-                    mensagemErro.Append("<td>" + dr["Qtd Atual"].ToString() + "</td>");
-                    mensagemErro.Append("</tr>");
+                    tabelaHtml.Append("<tr>");
+                    tabelaHtml.Append("<td>" + dr["CodEmpr"].ToString() + "</td>");
+                    tabelaHtml.Append("<td>" + System.Web.HttpUtility.HtmlEncode(dr["NReduzEmpr"].ToString()) + "</td>");
+                    tabelaHtml.Append("<td>" + dr["QtdUsers"].ToString() + "</td>");
+                    tabelaHtml.Append("<td>" + dr["Qtd Atual"].ToString() + "</td>");
+                    tabelaHtml.Append("</tr>");
                 }
 
-                mensagemErro.Append("</tbody>");
-                mensagemErro.Append("</table>");
+                tabelaHtml.Append("</tbody>");
+                tabelaHtml.Append("</table>");
 
-                return mensagemErro.ToString();
+                return tabelaHtml.ToString();
             }
             else
             {

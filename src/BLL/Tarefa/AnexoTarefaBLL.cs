@@ -47,7 +47,7 @@ namespace BLL
 
         public string GetImageBinaryFromBase64String(int codTarefa)
         {
-            string retOfFun = string.Empty;
+            string anexoBase64 = string.Empty;
 
             System.Collections.Generic.List<DTO.AnexoTarefaDTO> listOfAnexos = new List<DTO.AnexoTarefaDTO>();
 
@@ -55,11 +55,11 @@ namespace BLL
 
             if (listOfAnexos.Count > 0)
             {
-                retOfFun = Convert.ToBase64String(listOfAnexos[0].DocBin, 0, listOfAnexos[0].DocBin.Length);
+                anexoBase64 = Convert.ToBase64String(listOfAnexos[0].DocBin, 0, listOfAnexos[0].DocBin.Length);
             }
 
 
-            return retOfFun;
+            return anexoBase64;
         }
     }
 }
