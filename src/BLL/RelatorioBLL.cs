@@ -114,7 +114,7 @@ namespace Torrinia.BLL
                 foreach (DataRow dr in dtResultado.Rows)
                 {
                     tabelaHtml.Append("<tr>");
-                    if (System.Web.HttpContext.Current.Request.ServerVariables["REMOTE_ADDR"].ToString().Equals("::1"))
+                    if (System.Web.HttpContext.Current.Request.ServerVariables["REMOTE_ADDR"].Equals("::1"))
                     {
                         tabelaHtml.Append("<td><a href=\"../Tarefa_Action.aspx?id=" + dr["CodTarefa"].ToString() + "\" target=\"_blank\">" + dr["CodTarefa"].ToString().PadLeft(6, '0') + "</a></td>");
                     }

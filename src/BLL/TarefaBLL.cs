@@ -131,7 +131,6 @@ namespace Torrinia.BLL
         public List<TarefaDTO> RetornarTarefasPorCodigoPerfil(FuncionarioDTO funcionarioDTO, ConfiguracaoDTO configuracaoDTO)
         {
             List<ParamDTO> listParams = new List<ParamDTO>();
-            UtilsBd utilitarios = new UtilsBd();
 
             listParams.Add(new ParamDTO() { NomeParametro = "@CodEmpr", ValorParametro = funcionarioDTO.CodEmpr});
             listParams.Add(new ParamDTO() { NomeParametro = "@CodPerfil", ValorParametro = funcionarioDTO.Usuario.Perfil.CodPerfil});

@@ -49,9 +49,7 @@ namespace BLL
         {
             string anexoBase64 = string.Empty;
 
-            System.Collections.Generic.List<DTO.AnexoTarefaDTO> listOfAnexos = new List<DTO.AnexoTarefaDTO>();
-
-            listOfAnexos = this.Listar(new DTO.AnexoTarefaDTO { CodTarefa = codTarefa }, new Torrinia.DTO.ConfiguracaoDTO { TipoBanco = 1, TipoConexao = 2 });
+            System.Collections.Generic.List<DTO.AnexoTarefaDTO> listOfAnexos = this.Listar(new DTO.AnexoTarefaDTO { CodTarefa = codTarefa }, new Torrinia.DTO.ConfiguracaoDTO { TipoBanco = 1, TipoConexao = 2 });
 
             if (listOfAnexos.Count > 0)
             {
